@@ -1,0 +1,8 @@
+// Replaces the PCLStorage package, which is not served: only what Alterix.Common.PCL calls.
+namespace PCLStorage
+{
+    public enum CreationCollisionOption
+    {
+        ReplaceExisting
+    }
+}
