@@ -12,6 +12,8 @@ using ZScore = Alterix.Common.PCL.Models.ZScore;
 
 namespace Alterix.Common.PCL.Readers
 {
+    using Centile = Alterix.Common.PCL.Math.Centile;
+
     /// <summary>
     /// Default implementation for every repository: each getter returns a fresh empty list, so a
     /// derived type overrides only the sex and measure pairs its data set covers, and callers get
@@ -37,12 +39,11 @@ namespace Alterix.Common.PCL.Readers
             // Invariant culture keeps a decimal point such as "1.5" parsing the same on every
             // device locale; a culture with a comma separator would misread the embedded CSV
             // values.
-            CsvConfiguration = new CsvConfiguration
+            CsvConfiguration = new CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture)
             {
-                IsHeaderCaseSensitive = false,
+                PrepareHeaderForMatch = (header, index) => header.ToLower(),
                 IgnoreBlankLines = true,
-                Delimiter = ",",
-                CultureInfo = System.Globalization.CultureInfo.InvariantCulture
+                Delimiter = ","
             };
 
             // The maps must be registered before any ReadData call, because GetRecords uses them

@@ -2,6 +2,7 @@ using Alterix.Common.PCL.Math;
 using Alterix.Common.PCL.Models;
 using System;
 using System.Collections.Generic;
+using ZScore = Alterix.Common.PCL.Models.ZScore;
 
 namespace Alterix.Common.PCL.Readers
 {

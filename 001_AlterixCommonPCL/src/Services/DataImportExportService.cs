@@ -26,11 +26,10 @@ namespace Alterix.Common.PCL.Services
         /// </summary>
         public DataImportExportService()
         {
-            _csvConfiguration = new CsvConfiguration
+            _csvConfiguration = new CsvConfiguration(CultureInfo.InvariantCulture)
             {
-                IsHeaderCaseSensitive = false,
-                Delimiter = ",",
-                CultureInfo = CultureInfo.InvariantCulture
+                PrepareHeaderForMatch = (header, index) => header.ToLower(),
+                Delimiter = ","
             };
 
             // The input mapper is registered once here; ExportToCsv later registers output mappers
@@ -95,11 +94,13 @@ namespace Alterix.Common.PCL.Services
                 {
                     var count = 0;
                     string defaultGender = string.Empty;
+                    reader.Read();
+                    reader.ReadHeader();
                     while (reader.Read())
                     {
                         // A header with fewer than two fields is taken to mean the wrong delimiter
                         // was used; throwing here sends the caller to the other delimiter.
-                        if (reader.FieldHeaders.Length < 2)
+                        if (reader.Context.HeaderRecord.Length < 2)
                         {
                             throw new InvalidDataException();
                         }

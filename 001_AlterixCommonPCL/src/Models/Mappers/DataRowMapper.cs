@@ -5,7 +5,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     /// <summary>
     /// Input columns are matched by header name, so their order in the file does not matter.
     /// </summary>
-    public sealed class DataRowMapper : CsvClassMap<DataRow>
+    public sealed class DataRowMapper : ClassMap<DataRow>
     {
         public DataRowMapper()
         {

@@ -6,7 +6,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     /// Fetal output layout. It has no Sex, Length or Weight columns, since the fetal formulas here
     /// do not use sex.
     /// </summary>
-    public sealed class FetalBatchResultRowMapper : CsvClassMap<BatchResultRow>
+    public sealed class FetalBatchResultRowMapper : ClassMap<BatchResultRow>
     {
         public FetalBatchResultRowMapper()
         {
@@ -14,20 +14,20 @@ namespace Alterix.Common.PCL.Models.Mappers
             Map(m => m.Age);
             Map(m => m.HeadCircumference);
             // Same formats as the newborn map: 4 decimals for a z-score, 2 for a centile.
-            Map(m => m.HeadCircumferenceZScore).TypeConverterOption("N4");
-            Map(m => m.HeadCircumferenceCentile).TypeConverterOption("N2");
+            Map(m => m.HeadCircumferenceZScore).TypeConverterOption.Format("N4");
+            Map(m => m.HeadCircumferenceCentile).TypeConverterOption.Format("N2");
             Map(m => m.BiparietalDiameter);
-            Map(m => m.BiparietalDiameterZScore).TypeConverterOption("N4");
-            Map(m => m.BiparietalDiameterCentile).TypeConverterOption("N2");
+            Map(m => m.BiparietalDiameterZScore).TypeConverterOption.Format("N4");
+            Map(m => m.BiparietalDiameterCentile).TypeConverterOption.Format("N2");
             Map(m => m.OccipitofrontalDiameter);
-            Map(m => m.OccipitofrontalDiameterZScore).TypeConverterOption("N4");
-            Map(m => m.OccipitofrontalDiameterCentile).TypeConverterOption("N2");
+            Map(m => m.OccipitofrontalDiameterZScore).TypeConverterOption.Format("N4");
+            Map(m => m.OccipitofrontalDiameterCentile).TypeConverterOption.Format("N2");
             Map(m => m.AbdominalCircumference);
-            Map(m => m.AbdominalCircumferenceZScore).TypeConverterOption("N4");
-            Map(m => m.AbdominalCircumferenceCentile).TypeConverterOption("N2");
+            Map(m => m.AbdominalCircumferenceZScore).TypeConverterOption.Format("N4");
+            Map(m => m.AbdominalCircumferenceCentile).TypeConverterOption.Format("N2");
             Map(m => m.FemurLength);
-            Map(m => m.FemurLengthZScore).TypeConverterOption("N4");
-            Map(m => m.FemurLengthCentile).TypeConverterOption("N2");
+            Map(m => m.FemurLengthZScore).TypeConverterOption.Format("N4");
+            Map(m => m.FemurLengthCentile).TypeConverterOption.Format("N2");
         }
     }
 }

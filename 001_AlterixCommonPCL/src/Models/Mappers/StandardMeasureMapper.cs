@@ -5,7 +5,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     /// <summary>
     /// Headers must match the table files' centile labels exactly, e.g. "3rd".
     /// </summary>
-    public sealed class StandardMeasureMapper : CsvClassMap<StandardMeasure>
+    public sealed class StandardMeasureMapper : ClassMap<StandardMeasure>
     {
         public StandardMeasureMapper()
         {

@@ -6,7 +6,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     /// Reads the distribution parameter tables; the column names follow the files' lower-case
     /// headers.
     /// </summary>
-    public sealed class StandardParameterMapper : CsvClassMap<StandardParameter>
+    public sealed class StandardParameterMapper : ClassMap<StandardParameter>
     {
         public StandardParameterMapper()
         {

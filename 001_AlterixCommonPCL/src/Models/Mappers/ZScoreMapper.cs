@@ -5,7 +5,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     /// <summary>
     /// Numeric headers name the z level of each column; "0" is the median.
     /// </summary>
-    public sealed class ZScoreMapper : CsvClassMap<ZScore>
+    public sealed class ZScoreMapper : ClassMap<ZScore>
     {
         public ZScoreMapper()
         {

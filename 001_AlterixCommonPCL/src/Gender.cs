@@ -1,0 +1,12 @@
+namespace Alterix.Common.PCL
+{
+    /// <summary>
+    /// Sex of the infant or fetus; NotSet where none was given or recognised.
+    /// </summary>
+    public enum Gender
+    {
+        NotSet,
+        Male,
+        Female
+    }
+}
