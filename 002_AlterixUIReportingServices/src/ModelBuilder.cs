@@ -125,7 +125,7 @@ namespace Alterix.UI.Reporting.Services
         /// Builds a chart with several measured rows as one clickable dot series. Unlike the
         /// single-row overload, this one also pins the Y range by application type.
         /// </summary>
-        public PlotModel Build(Gender gender, GraphType type, List<BatchResultRow> data, bool isZScore, IRepository repository, EventHandler<OxyMouseDownEventArgs> handler)
+        public PlotModel Build(Gender gender, GraphType type, List<BatchResultRow> data, bool isZScore, IRepository repository, EventHandler<OxyMouseDownEventArgs> handler = null)
         {
             var graphModel = new PlotModel
             {
@@ -479,7 +479,7 @@ namespace Alterix.UI.Reporting.Services
             // Column index into row.Data: 0 is the lowest curve and 6 the highest, so every
             // reference row must carry at least seven values. Indices 1 and 5 are read even when
             // the 5th and 95th curves are not added.
-            series.Points.AddRange(values.Select(row => new DataPoint(row.Age, row.Data[dataIndex])));
+            series.Points.AddRange(values.Select(row => new DataPoint(row.Age, (double)row.Data[dataIndex])));
 
             return series;
         }
@@ -500,7 +500,7 @@ namespace Alterix.UI.Reporting.Services
 
             // Same seven-column layout as the centile tables: 0 is -3, 3 is the median and 6 is
             // +3. A shorter Data array throws IndexOutOfRangeException while the chart is built.
-            series.Points.AddRange(values.Select(row => new DataPoint(row.Age, row.Data[dataIndex])));
+            series.Points.AddRange(values.Select(row => new DataPoint(row.Age, (double)row.Data[dataIndex])));
 
             return series;
         }

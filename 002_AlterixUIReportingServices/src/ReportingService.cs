@@ -10,7 +10,9 @@ using Alterix.Common.PCL.Readers;
 using OxyPlot;
 using PdfSharp;
 using PdfSharp.Drawing;
+using PdfSharp.Fonts;
 using PdfSharp.Pdf;
+using PdfSharp.Snippets.Font;
 using Image = System.Drawing.Image;
 
 namespace Alterix.UI.Reporting.Services
@@ -23,6 +25,15 @@ namespace Alterix.UI.Reporting.Services
     public class ReportingService
     {
         private ApplicationType _type;
+
+        /// <summary>
+        /// Sets the fallback font resolver once, before any font is made, since PDFsharp finds no
+        /// system fonts on some platforms.
+        /// </summary>
+        static ReportingService()
+        {
+            GlobalFontSettings.FallbackFontResolver = new FailsafeFontResolver();
+        }
 
         /// <summary>
         /// Newborn is the default application type when none is supplied.
@@ -162,24 +173,24 @@ namespace Alterix.UI.Reporting.Services
         private static PdfPage GetPage(PdfDocument document)
         {
             var page = document.AddPage();
-            page.Orientation = PageOrientation.Landscape;
-            page.Size = PageSize.A4;
+            page.Size = PdfSharp.PageSize.A4;
+            page.Orientation = PdfSharp.PageOrientation.Landscape;
             return page;
         }
 
         private XFont GetTitleFont()
         {
-            return new XFont("Arial", 25, XFontStyle.Regular);
+            return new XFont("Arial", 25, XFontStyleEx.Regular);
         }
 
         private XFont GetDefaultFont()
         {
-            return new XFont("Arial", 11, XFontStyle.Regular);
+            return new XFont("Arial", 11, XFontStyleEx.Regular);
         }
 
         private XFont GetCaptionFont()
         {
-            return new XFont("Arial", 11, XFontStyle.Bold);
+            return new XFont("Arial", 11, XFontStyleEx.Bold);
         }
 
         private XPdfForm GetChartForm(PlotModel chartModel)
@@ -211,7 +222,7 @@ namespace Alterix.UI.Reporting.Services
             }
         }
 
-        private Image GetImageResource(string name)
+        private XImage GetImageResource(string name)
         {
             // The name must match the manifest resource name embedded in this assembly; a missing
             // resource throws instead of producing a report without a logo.
@@ -222,9 +233,8 @@ namespace Alterix.UI.Reporting.Services
                     throw new ArgumentException("No resource with name " + name);
                 }
 
-                // The stream is disposed when this method returns, while System.Drawing images can
-                // keep reading from their source stream.
-                return Image.FromStream(stream);
+                // The image is read from the stream before the stream is disposed.
+                return XImage.FromStream(stream);
             }
         }
 
