@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using Alterix.Common.PCL;
 using Alterix.Common.PCL.Models;
 using Alterix.Common.PCL.Services;
@@ -23,9 +24,9 @@ namespace Alterix.Tests
         [Theory]
         [InlineData("Id,GA,Sex,Weight,Length\nA1,200,Male,1.25,38.5\n")]
         [InlineData("id;ga;SEX;weight;length\nA1;200;Male;1.25;38.5\n")]
-        public void ImportFromFile_ReadsCommaAndSemicolonFilesWithHeadersInAnyCase(string text)
+        public async Task ImportFromFile_ReadsCommaAndSemicolonFilesWithHeadersInAnyCase(string text)
         {
-            var rows = _service.ImportFromFile(WriteTempFile(text)).Result;
+            var rows = await _service.ImportFromFile(WriteTempFile(text));
 
             var row = Assert.Single(rows);
             Assert.True(row.IsValid);
@@ -79,13 +80,13 @@ namespace Alterix.Tests
         }
 
         [Fact]
-        public void ExportToFile_WritesWhatExportToCsvReturns()
+        public async Task ExportToFile_WritesWhatExportToCsvReturns()
         {
             var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             var rows = new List<BatchResultRow> { Row() };
 
-            _service.ExportToFile(folder, "results.csv", rows).Wait();
+            await _service.ExportToFile(folder, "results.csv", rows);
 
             Assert.Equal(_service.ExportToCsv(rows), File.ReadAllText(Path.Combine(folder, "results.csv")));
         }

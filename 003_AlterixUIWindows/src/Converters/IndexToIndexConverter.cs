@@ -30,9 +30,9 @@ namespace Alterix.UI.Windows.Converters
                     // matches.
                     var item = list.First(m => m.Value.Type == rtn.Value.Type);
                     // Assumes Values, Centiles and ZScores each hold an entry at idx.
-                    item.Value.CurrentValue = item.Value.Values[idx];
-                    item.Value.CurrentCentile = item.Value.Centiles[idx];
-                    item.Value.CurrentZScore = item.Value.ZScores[idx];
+                    item.Value.Value = item.Value.Values[idx];
+                    item.Value.Centile = item.Value.Centiles[idx];
+                    item.Value.ZScore = item.Value.ZScores[idx];
                 }
             }
             return rtn;

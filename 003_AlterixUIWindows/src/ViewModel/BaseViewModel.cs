@@ -1,8 +1,6 @@
 using GalaSoft.MvvmLight;
-using Alterix.UI.Windows.Locale;
 using GalaSoft.MvvmLight.Messaging;
 using Alterix.UI.Windows.Messages;
-using Alterix.UI.Windows.Helpers;
 using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Markup;

@@ -10,7 +10,6 @@ using GalaSoft.MvvmLight.CommandWpf;
 using Alterix.Common.PCL.Extensions;
 using Alterix.Common.PCL.Services;
 using Alterix.Common.PCL.Models;
-using Alterix.UI.Windows.Properties;
 
 namespace Alterix.UI.Windows.ViewModel
 {

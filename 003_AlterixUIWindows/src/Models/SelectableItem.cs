@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight;
 
-namespace Alterix.Common.PCL.Models
+namespace Alterix.UI.Windows.Models
 {
     /// <summary>
     /// Bindable list entry; only IsSelected notifies, so Display and Value should be set before

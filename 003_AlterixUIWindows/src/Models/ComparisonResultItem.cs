@@ -1,6 +1,8 @@
+using System.Collections.Generic;
+using Alterix.Common.PCL;
 using GalaSoft.MvvmLight;
 
-namespace Alterix.Common.PCL.Models
+namespace Alterix.UI.Windows.Models
 {
     /// <summary>
     /// Bindable result row; Value, ZScore and Centile raise change notifications, Type does not.
@@ -31,5 +33,12 @@ namespace Alterix.Common.PCL.Models
             get { return _centile; }
             set { Set(() => Centile, ref _centile, value); }
         }
+
+        /// <summary>
+        /// One entry per compared row, in row order; Value, ZScore and Centile show the selected one.
+        /// </summary>
+        public List<string> Values { get; } = new List<string>();
+        public List<double?> ZScores { get; } = new List<double?>();
+        public List<double?> Centiles { get; } = new List<double?>();
     }
 }

@@ -1,0 +1,9 @@
+namespace Alterix.UI.Windows.Messages
+{
+    /// <summary>
+    /// The UI culture has changed.
+    /// </summary>
+    public class CultureChangeMessage
+    {
+    }
+}

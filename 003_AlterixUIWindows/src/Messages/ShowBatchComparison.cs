@@ -1,0 +1,9 @@
+namespace Alterix.UI.Windows.Messages
+{
+    /// <summary>
+    /// Asks for the batch comparison view.
+    /// </summary>
+    public class ShowBatchComparison
+    {
+    }
+}
