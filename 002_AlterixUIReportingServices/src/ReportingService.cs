@@ -19,8 +19,9 @@ namespace Alterix.UI.Reporting.Services
 {
     /// <summary>
     /// Writes a PDF with one landscape A4 page for each requested graph type. Each page holds a
-    /// logo, a title, a table of values and two charts. The application type controls the labels,
-    /// the columns and the units.
+    /// logo, a title, a table of values and two charts; a long table goes on over further pages,
+    /// with the charts on the last one. The application type controls the labels, the columns and
+    /// the units.
     /// </summary>
     public class ReportingService
     {
@@ -78,7 +79,7 @@ namespace Alterix.UI.Reporting.Services
 
             var startX = 50;
 
-            // Pages are built one per graph type. Indexes into types, centileModels and
+            // One or more pages are built per graph type. Indexes into types, centileModels and
             // zscoreModels must line up, which holds because the RawExport overloads build both
             // model lists from types in the same order.
             for (int i = 0; i < types.Count; i++)
@@ -121,13 +122,20 @@ namespace Alterix.UI.Reporting.Services
 
                 var distance = 15;
                 var lineY = 4;
+                var rowsPerPage = (290 - tableRowsStartY) / distance;
 
-                // Each entry takes one row, 15 points below the previous one. Rows are never split
-                // over pages, so a long list of entries runs into the charts drawn at y = 290 once
-                // the rows pass that height.
+                // Each entry takes one row, 15 points below the previous one. A page holds the rows
+                // that fit above the charts drawn at y = 290; the next rows go on at the same height
+                // on a new page, and the charts are drawn on the page with the last rows.
                 for (int j = 0, l = data.Count; j < l; j++)
                 {
-                    gfx.DrawString(GetMeasureValue(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX, tableRowsStartY + j * distance));
+                    var row = j % rowsPerPage;
+                    if (j > 0 && row == 0)
+                    {
+                        gfx = XGraphics.FromPdfPage(GetPage(document));
+                    }
+
+                    gfx.DrawString(GetMeasureValue(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX, tableRowsStartY + row * distance));
 
                     if (_type == ApplicationType.TwentyScan)
                     {
@@ -135,19 +143,19 @@ namespace Alterix.UI.Reporting.Services
                     }
                     else
                     {
-                        gfx.DrawString(GetSexValue(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 180, tableRowsStartY + j * distance));
+                        gfx.DrawString(GetSexValue(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 180, tableRowsStartY + row * distance));
                     }
 
-                    gfx.DrawString(GetAgeValue(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 280 - shiftSex, tableRowsStartY + j * distance));
-                    gfx.DrawString(GetMeasureZScore(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 500 - shiftSex, tableRowsStartY + j * distance));
-                    gfx.DrawString(GetMeasureCentile(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 600 - shiftSex, tableRowsStartY + j * distance));
+                    gfx.DrawString(GetAgeValue(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 280 - shiftSex, tableRowsStartY + row * distance));
+                    gfx.DrawString(GetMeasureZScore(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 500 - shiftSex, tableRowsStartY + row * distance));
+                    gfx.DrawString(GetMeasureCentile(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 600 - shiftSex, tableRowsStartY + row * distance));
 
                     if (j < l)
                     {
                         // The rule is drawn relative to the header baseline, not the row baseline,
                         // so row j's line sits just under the text of row j - 1; the first line
                         // underlines the header.
-                        gfx.DrawLine(XPens.Black, startX, startY + j * distance + lineY, startX + 700 - shiftSex, startY + j * distance + lineY);
+                        gfx.DrawLine(XPens.Black, startX, startY + row * distance + lineY, startX + 700 - shiftSex, startY + row * distance + lineY);
                     }
                 }
 

@@ -61,7 +61,7 @@ namespace Alterix.Example
                 new ReportingService(fetal ? ApplicationType.TwentyScan : ApplicationType.Newborn)
                     .RawExport(stream, "Alterix report", results[0].Gender, results, graphTypes, repository);
             }
-            Console.WriteLine("Wrote a report of {0} pages to {1}", graphTypes.Count, reportPath);
+            Console.WriteLine("Wrote a report of {0} measures to {1}", graphTypes.Count, reportPath);
 
             return 0;
         }

@@ -55,6 +55,17 @@ namespace Alterix.Tests
             Assert.Equal(2, Read(stream).PageCount);
         }
 
+        [Fact]
+        public void RawExport_GoesOnToANewPageWhenTheRowsReachTheCharts()
+        {
+            var rows = Enumerable.Range(0, 12).Select(i => new BatchResultRow { Id = i.ToString(), Sex = "Male", Age = 266 + i, Weight = 3 }).ToList();
+            var stream = new MemoryStream();
+
+            new ReportingService().RawExport(stream, "Report", Gender.Male, rows, new List<GraphType> { GraphType.BirthWeight }, new NewBornRepository());
+
+            Assert.Equal(2, Read(stream).PageCount);
+        }
+
         [Theory]
         [InlineData(ApplicationType.Newborn, true, 7)]
         [InlineData(ApplicationType.Newborn, false, 5)]
