@@ -165,17 +165,20 @@ namespace Alterix.UI.Reporting.Services
                 // to edge. Changing the export width in GetChartForm requires moving the centile
                 // chart as well.
                 gfx.DrawImage(zScoreForm, new XPoint(50, 300));
+                zScoreForm.Dispose();
                 gfx.DrawString("MANUAL_ENTRY_Z_SCORE".GetTranslation(), captionFont, XBrushes.Black, new XPoint(50, 290));
 
                 var centileModel = centileModels[i];
                 var centileForm = GetChartForm(centileModel);
                 gfx.DrawImage(centileForm, new XPoint(420, 300));
+                centileForm.Dispose();
                 gfx.DrawString("MANUAL_ENTRY_CENTILE".GetTranslation(), captionFont, XBrushes.Black, new XPoint(420, 290));
             }
 
             // The document is saved to the caller's stream and the stream is left open for the
             // caller to close.
             document.Save(stream, false);
+            logo.Dispose();
         }
 
         private static PdfPage GetPage(PdfDocument document)
