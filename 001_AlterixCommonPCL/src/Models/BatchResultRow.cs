@@ -72,9 +72,10 @@ namespace Alterix.Common.PCL.Models
         public bool HasFemurLengthError { get { return (!FemurLength.HasValue || !FemurLengthCentile.HasValue || !FemurLengthZScore.HasValue); } }
 
         /// <summary>
-        /// True if any single check fails. A newborn row with no fetal measures therefore always
-        /// reports an error, as does a fetal row with no length or weight.
+        /// True if the age check fails, or if both the newborn checks (sex, length, weight, head
+        /// circumference) and the fetal ones (head circumference and the four scan measures) fail,
+        /// so a complete newborn row and a complete fetal row both pass.
         /// </summary>
-        public bool HasError { get { return HasAgeError || HasGenderError || HasLengthError || HasWeightError || HasHeadCircumferenceError || HasBiparietalDiameterError || HasOccipitofrontalDiameterError || HasAbdominalCircumferenceError || HasFemurLengthError; } } 
+        public bool HasError { get { return HasAgeError || ((HasGenderError || HasLengthError || HasWeightError || HasHeadCircumferenceError) && (HasHeadCircumferenceError || HasBiparietalDiameterError || HasOccipitofrontalDiameterError || HasAbdominalCircumferenceError || HasFemurLengthError)); } } 
     }
 }
