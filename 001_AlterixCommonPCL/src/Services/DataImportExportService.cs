@@ -88,7 +88,7 @@ namespace Alterix.Common.PCL.Services
             using (var streamReader = new StreamReader(stream))
             {
                 // This mutates the shared configuration, so the delimiter persists into later
-                // reads and into ExportToCsv.
+                // reads; ExportToCsv sets the comma back.
                 _csvConfiguration.Delimiter = delimiter;
                 using (var reader = new CsvReader(streamReader, _csvConfiguration))
                 {
@@ -224,6 +224,7 @@ namespace Alterix.Common.PCL.Services
                 _csvConfiguration.RegisterClassMap<BatchResultRowMapper>();
             }
 
+            _csvConfiguration.Delimiter = ",";
             using (var stringWriter = new StringWriter(builder))
             {
                 using (var csv = new CsvWriter(stringWriter, _csvConfiguration))
