@@ -110,6 +110,8 @@ namespace Alterix.UI.Windows.ViewModel
         {
             BuildTranslatedItems();
             UpdateResult(_currentGender, _currentData);
+
+            base.CultureHasChanged(message);
         }
 
         private void UpdateResult(UpdateResultMessage message)
