@@ -153,8 +153,8 @@ namespace Alterix.UI.Reporting.Services
                     if (j < l)
                     {
                         // The rule is drawn relative to the header baseline, not the row baseline,
-                        // so row j's line sits just under the text of row j - 1; the first line
-                        // underlines the header.
+                        // so each row's line sits just under the text of the row before it; a
+                        // page's first line underlines the header, or tops the rows on a further page.
                         gfx.DrawLine(XPens.Black, startX, startY + row * distance + lineY, startX + 700 - shiftSex, startY + row * distance + lineY);
                     }
                 }
