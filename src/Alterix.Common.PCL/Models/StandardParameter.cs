@@ -10,7 +10,7 @@ namespace Alterix.Common.PCL.Models
         /// </summary>
         public string Key
         {
-            get { return string.Format("{0}{1}{2}", Type, Sex, GestationlAge); }
+            get { return string.Format("{0}{1}{2}", Type, Sex, GestationalAge); }
         }
 
         public string Type { get; set; }
@@ -19,6 +19,6 @@ namespace Alterix.Common.PCL.Models
         public double Nu { get; set; }
         public double Tau { get; set; }
         public string Sex { get; set; }
-        public int GestationlAge { get; set; }
+        public int GestationalAge { get; set; }
     }
 }

@@ -30,13 +30,13 @@ namespace Alterix.Common.PCL.Services
             // Each measurement is computed independently, so a row can carry results for some
             // measures and nulls for the rest.
             var weightValues = GetMeasureValues(MeasureType.Weight, row.Weight, row);
-            var hemCircumferenceValues = GetMeasureValues(MeasureType.HeadCircumference, row.HeadCircumference, row);
+            var headCircumferenceValues = GetMeasureValues(MeasureType.HeadCircumference, row.HeadCircumference, row);
             var biparietalDiameterValues = GetMeasureValues(MeasureType.BiparietalDiameter, row.BiparietalDiameter, row);
             // All measures use the same gestational age in weeks and gender from the row; only the
             // measure type and value differ.
             var occipitofrontalDiameterValues = GetMeasureValues(MeasureType.OccipitofrontalDiameter,
                 row.OccipitofrontalDiameter, row);
-            var abdominaCircumferenceValues = GetMeasureValues(MeasureType.AbdominalCircumference,
+            var abdominalCircumferenceValues = GetMeasureValues(MeasureType.AbdominalCircumference,
                 row.AbdominalCircumference, row);
             var femurLengthValues = GetMeasureValues(MeasureType.FemurLength, row.FemurLength, row);
 
@@ -54,8 +54,8 @@ namespace Alterix.Common.PCL.Services
                 WeightZScore = weightValues.Item1,
                 WeightCentile = weightValues.Item2,
                 HeadCircumference = row.HeadCircumference,
-                HeadCircumferenceZScore = hemCircumferenceValues.Item1,
-                HeadCircumferenceCentile = hemCircumferenceValues.Item2,
+                HeadCircumferenceZScore = headCircumferenceValues.Item1,
+                HeadCircumferenceCentile = headCircumferenceValues.Item2,
                 BiparietalDiameter = row.BiparietalDiameter,
                 BiparietalDiameterZScore = biparietalDiameterValues.Item1,
                 BiparietalDiameterCentile = biparietalDiameterValues.Item2,
@@ -63,8 +63,8 @@ namespace Alterix.Common.PCL.Services
                 OccipitofrontalDiameterZScore = occipitofrontalDiameterValues.Item1,
                 OccipitofrontalDiameterCentile = occipitofrontalDiameterValues.Item2,
                 AbdominalCircumference = row.AbdominalCircumference,
-                AbdominalCircumferenceZScore = abdominaCircumferenceValues.Item1,
-                AbdominalCircumferenceCentile = abdominaCircumferenceValues.Item2,
+                AbdominalCircumferenceZScore = abdominalCircumferenceValues.Item1,
+                AbdominalCircumferenceCentile = abdominalCircumferenceValues.Item2,
                 FemurLength = row.FemurLength,
                 FemurLengthZScore = femurLengthValues.Item1,
                 FemurLengthCentile = femurLengthValues.Item2

@@ -47,25 +47,25 @@ namespace Alterix.UI.Windows.ViewModel
             var currentAssembly = typeof(HelpViewModel).GetTypeInfo().Assembly;
 
             var culture = Thread.CurrentThread.CurrentUICulture.Name;
-            string manifestname;
+            string manifestName;
             // Only exact culture names pt-BR and es-ES have their own file; any other culture,
             // including pt-PT, gets the default help.
             switch (culture)
             {
                 case "pt-BR":
-                    manifestname = "Alterix.UI.Windows.Assets.HelpPt.md";
+                    manifestName = "Alterix.UI.Windows.Assets.HelpPt.md";
                     break;
                 case "es-ES":
-                    manifestname = "Alterix.UI.Windows.Assets.HelpEs.md";
+                    manifestName = "Alterix.UI.Windows.Assets.HelpEs.md";
                     break;
                 default:
-                    manifestname = "Alterix.UI.Windows.Assets.Help.md";
+                    manifestName = "Alterix.UI.Windows.Assets.Help.md";
                     break;
             }
 
             // Resource names are the default namespace plus folder plus file name, so renaming or
             // moving the markdown files requires changing these strings.
-            using (Stream stream = currentAssembly.GetManifestResourceStream(manifestname))
+            using (Stream stream = currentAssembly.GetManifestResourceStream(manifestName))
             {
                 // Encoding.Default is the system ANSI code page, so the files are decoded
                 // according to the machine's setting.

@@ -21,7 +21,7 @@ namespace Alterix.UI.Windows.ViewModel
     {
         private string _applicationTitle;
 
-        public MainViewModel(IMessenger messenger, ILanguageService langueService) : base(messenger)
+        public MainViewModel(IMessenger messenger, ILanguageService languageService) : base(messenger)
         {
             var asm = Assembly.GetEntryAssembly();
             var productTitle = asm.ProductTitle();
@@ -39,7 +39,7 @@ namespace Alterix.UI.Windows.ViewModel
                 },
                 new MenuItem("_Language", false)
                 {
-                    Children = langueService.GetLanguageList().Select(l => new MenuItem(l.Name, l.IsActive)
+                    Children = languageService.GetLanguageList().Select(l => new MenuItem(l.Name, l.IsActive)
                     {
                         Command = ChangeLanguage,
                         CommandParameter = l

@@ -10,7 +10,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     {
         public StandardParameterMapper()
         {
-            Map(m => m.GestationlAge).Name("GA"); //Gestational age in weeks
+            Map(m => m.GestationalAge).Name("GA"); //Gestational age in weeks
             Map(m => m.Type).Name("Anthro");
             Map(m => m.Mu).Name("mu");
             Map(m => m.Sigma).Name("sigma");
