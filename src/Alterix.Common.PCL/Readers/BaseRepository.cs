@@ -250,7 +250,7 @@ namespace Alterix.Common.PCL.Readers
                 StandardMeasure week = new StandardMeasure();
                 // The label uses the weeks+days form; downstream lookups match on this string, so
                 // its format must stay "week+day".
-                week.GestationalAge = $"{i}+{0}";
+                week.GestationalAge = $"{i}+0";
                 week.Third = Calculator.ComputeStandardForCentile(Centile.C3, i, gender, type);
                 week.Fifth = Calculator.ComputeStandardForCentile(Centile.C5, i, gender, type);
                 week.Tenth = Calculator.ComputeStandardForCentile(Centile.C10, i, gender, type);
@@ -302,7 +302,7 @@ namespace Alterix.Common.PCL.Readers
             for (int i = weekRange.Item1; i <= weekRange.Item2; i++)
             {
                 ZScore week = new ZScore();
-                week.GestationalAge = $"{i}+{0}";
+                week.GestationalAge = $"{i}+0";
                 week.Minus1 = Calculator.ComputeStandardForZScore(PCL.Math.ZScore.Minus1, i, gender, type);
                 week.Minus2 = Calculator.ComputeStandardForZScore(PCL.Math.ZScore.Minus2, i, gender, type);
                 week.Minus3 = Calculator.ComputeStandardForZScore(PCL.Math.ZScore.Minus3, i, gender, type);

@@ -20,82 +20,69 @@ namespace Alterix.Common.PCL.Readers
         {
             // The resource name must match the embedded file's namespace path exactly; a renamed
             // or moved file makes this lookup fail at run time, not at build.
-            var rows = ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.BirthweightStandardsBoys.csv");
-            return rows;
+            return ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.BirthweightStandardsBoys.csv");
         }
 
         public override List<ZScore> GetBirthWeightZScoresBoys()
         {
-            var rows = ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.BirthweightZScoresBoys.csv");
-            return rows;
+            return ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.BirthweightZScoresBoys.csv");
         }
 
         public override List<StandardMeasure> GetBirthWeightStandardsGirls()
         {
-            var rows = ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.BirthweightStandardsGirls.csv");
-            return rows;
+            return ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.BirthweightStandardsGirls.csv");
         }
 
         public override List<ZScore> GetBirthWeightZScoresGirls()
         {
-            var rows = ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.BirthweightZScoresGirls.csv");
-            return rows;
+            return ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.BirthweightZScoresGirls.csv");
         }
 
         public override List<StandardMeasure> GetHeadCircumferenceStandardsBoys()
         {
-            var rows = ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.HeadCircumferenceStandardsBoys.csv");
-            return rows;
+            return ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.HeadCircumferenceStandardsBoys.csv");
         }
 
         public override List<ZScore> GetHeadCircumferenceZScoresBoys()
         {
-            var rows = ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.HeadCircumferenceZScoresBoys.csv");
-            return rows;
+            return ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.HeadCircumferenceZScoresBoys.csv");
         }
 
         public override List<StandardMeasure> GetHeadCircumferenceStandardsGirls()
         {
-            var rows = ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.HeadCircumferenceStandardsGirls.csv");
-            return rows;
+            return ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.HeadCircumferenceStandardsGirls.csv");
         }
 
         public override List<ZScore> GetHeadCircumferenceZScoresGirls()
         {
-            var rows = ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.HeadCircumferenceZScoresGirls.csv");
-            return rows;
+            return ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.HeadCircumferenceZScoresGirls.csv");
         }
 
         public override List<StandardMeasure> GetLengthStandardsBoys()
         {
-            var rows = ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.LengthStandardsBoys.csv");
-            return rows;
+            return ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.LengthStandardsBoys.csv");
         }
 
         public override List<ZScore> GetLengthZScoresBoys()
         {
-            var rows = ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.LengthZScoresBoys.csv");
-            return rows;
+            return ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.LengthZScoresBoys.csv");
         }
 
         public override List<StandardMeasure> GetLengthStandardsGirls()
         {
-            var rows = ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.LengthStandardsGirls.csv");
-            return rows;
+            return ReadData<StandardMeasure>("Alterix.Common.PCL.Data.NewBorn.LengthStandardsGirls.csv");
         }
 
         public override List<ZScore> GetLengthZScoresGirls()
         {
-            var rows = ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.LengthZScoresGirls.csv");
-            return rows;
+            return ReadData<ZScore>("Alterix.Common.PCL.Data.NewBorn.LengthZScoresGirls.csv");
         }
 
         public override Dictionary<string, StandardParameter> GetMeasures()
         {
             // One parameter row per type, sex and week; two rows with the same Key make
             // ToDictionary throw an ArgumentException.
-            var measures = ReadData<StandardParameter>("Alterix.Common.PCL.Data.NewBorn.standards_parameters.csv");
-            return measures.ToDictionary(x => x.Key, x => x);
+            return ReadData<StandardParameter>("Alterix.Common.PCL.Data.NewBorn.standards_parameters.csv").ToDictionary(x => x.Key, x => x);
         }
 
         /// <summary>

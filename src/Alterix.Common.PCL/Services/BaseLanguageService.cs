@@ -21,14 +21,12 @@ namespace Alterix.Common.PCL.Services
         {
             var counter = 1;
 
-            var availableLanguages =  new List<LanguageModel>
+            return new List<LanguageModel>
             {
                 new LanguageModel() { Id = counter++, Name = "English", Culture = "en-US", IsActive = true, Code = "en"},
                 new LanguageModel() { Id = counter++, Name = "Português", Culture = "pt-BR", Code = "pt"  },
                 new LanguageModel() { Id = counter++, Name = "Español", Culture = "es-ES", Code = "es" }
             };
-
-            return availableLanguages;
         }
     }
 }

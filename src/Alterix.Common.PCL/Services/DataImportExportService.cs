@@ -201,8 +201,7 @@ namespace Alterix.Common.PCL.Services
         {
             IFolder folderPath = await FileSystem.Current.GetFolderFromPathAsync(path);
             IFile file = await folderPath.CreateFileAsync(filename, CreationCollisionOption.ReplaceExisting);
-            var tmp = ExportToCsv(data, type);
-            await file.WriteAllTextAsync(tmp);
+            await file.WriteAllTextAsync(ExportToCsv(data, type));
         }
 
         /// <summary>Builds a CSV representation of the computed data</summary>

@@ -280,7 +280,7 @@ namespace Alterix.UI.Reporting.Services
                 result.Add(GetZScoreSerie("-1", 2, values, _orange));
                 result.Add(GetZScoreSerie("GRAPH_MEDIAN".GetTranslation(), 3, values, _green));
                 result.Add(GetZScoreSerie("+1", 4, values, _orange));
-                result.Add(GetZScoreSerie("+2", 5, values, this._red));
+                result.Add(GetZScoreSerie("+2", 5, values, _red));
                 result.Add(GetZScoreSerie("+3", 6, values, OxyColors.Black));
             }
             else

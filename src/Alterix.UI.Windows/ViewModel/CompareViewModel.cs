@@ -52,9 +52,9 @@ namespace Alterix.UI.Windows.ViewModel
 
             // TriggerChangeOnAll can make a bound selector drop its selection, so the selection is
             // saved first and restored after.
-            var temp = _selectedType;
+            var selectedType = _selectedType;
             ComparisonList.TriggerChangeOnAll();
-            SelectedType = temp;
+            SelectedType = selectedType;
 
             // Gestational age is in days and is shown as weeks + days, e.g. 187 gives "26 + 5".
             Title = string.Format("RESULT_TITLE_PMA".GetTranslation(), string.Empty, string.Format("{0} + {1}", _currentData[x.Index].GestationalAge / 7, (_currentData[x.Index].GestationalAge % 7)));
@@ -143,7 +143,7 @@ namespace Alterix.UI.Windows.ViewModel
                     var localResult = computeService.Compute(item);
 
                     // Head circumference
-                    var hc = ComparisonList.First(cl => cl.Value.Type == GraphType.HeadCircumference).Value; ;
+                    var hc = ComparisonList.First(cl => cl.Value.Type == GraphType.HeadCircumference).Value;
                     // A missing measurement still adds a null entry, keeping position i of every
                     // Values, ZScores and Centiles list on data row i.
                     hc.Values.Add(localResult.HeadCircumference == null ? null : $"{localResult.HeadCircumference} mm");
@@ -151,25 +151,25 @@ namespace Alterix.UI.Windows.ViewModel
                     hc.Centiles.Add(localResult.HeadCircumferenceCentile);
 
                     // Biparietal diameter
-                    var bpd = ComparisonList.First(cl => cl.Value.Type == GraphType.BiparietalDiameter).Value; ;
+                    var bpd = ComparisonList.First(cl => cl.Value.Type == GraphType.BiparietalDiameter).Value;
                     bpd.Values.Add(localResult.BiparietalDiameter == null ? null : $"{localResult.BiparietalDiameter} mm");
                     bpd.ZScores.Add(localResult.BiparietalDiameterZScore);
                     bpd.Centiles.Add(localResult.BiparietalDiameterCentile);
 
                     // Occipitofrontal diameter
-                    var ofd = ComparisonList.First(cl => cl.Value.Type == GraphType.OccipitofrontalDiameter).Value; ;
+                    var ofd = ComparisonList.First(cl => cl.Value.Type == GraphType.OccipitofrontalDiameter).Value;
                     ofd.Values.Add(localResult.OccipitofrontalDiameter == null ? null : $"{localResult.OccipitofrontalDiameter} mm");
                     ofd.ZScores.Add(localResult.OccipitofrontalDiameterZScore);
                     ofd.Centiles.Add(localResult.OccipitofrontalDiameterCentile);
 
                     // Abdominal circumference
-                    var ac = ComparisonList.First(cl => cl.Value.Type == GraphType.AbdomenCircumference).Value; ;
+                    var ac = ComparisonList.First(cl => cl.Value.Type == GraphType.AbdomenCircumference).Value;
                     ac.Values.Add(localResult.AbdominalCircumference == null ? null : $"{localResult.AbdominalCircumference} mm");
                     ac.ZScores.Add(localResult.AbdominalCircumferenceZScore);
                     ac.Centiles.Add(localResult.AbdominalCircumferenceCentile);
 
                     // Femur length
-                    var femur = ComparisonList.First(cl => cl.Value.Type == GraphType.FemurLength).Value; ;
+                    var femur = ComparisonList.First(cl => cl.Value.Type == GraphType.FemurLength).Value;
                     femur.Values.Add(localResult.FemurLength == null ? null : $"{localResult.FemurLength} mm");
                     femur.ZScores.Add(localResult.FemurLengthZScore);
                     femur.Centiles.Add(localResult.FemurLengthCentile);

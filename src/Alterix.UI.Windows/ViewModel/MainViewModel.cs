@@ -23,10 +23,8 @@ namespace Alterix.UI.Windows.ViewModel
 
         public MainViewModel(IMessenger messenger, ILanguageService languageService) : base(messenger)
         {
-            var asm = Assembly.GetEntryAssembly();
-            var productTitle = asm.ProductTitle();
-            var v = asm.Version();
-            ApplicationTitle = $"{productTitle} (v{v})";
+            var assembly = Assembly.GetEntryAssembly();
+            ApplicationTitle = $"{assembly.ProductTitle()} (v{assembly.Version()})";
 
 
             // The menu captions here are literal keys, and ChangeLanguage finds the language menu
@@ -86,8 +84,7 @@ namespace Alterix.UI.Windows.ViewModel
             {
                 return new RelayCommand(() =>
                 {
-                    var mssg = new ShowHelpMessage();
-                    MessengerInstance.Send(mssg);
+                    MessengerInstance.Send(new ShowHelpMessage());
                 });
             }
         }
