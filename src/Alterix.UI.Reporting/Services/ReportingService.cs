@@ -68,7 +68,7 @@ namespace Alterix.UI.Reporting.Services
             Export(stream, title, centileModels, zScoreModels, data, types);
         }
 
-        private void Export(Stream stream, string title, List<PlotModel> centileModels, List<PlotModel> zscoreModels, List<BatchResultRow> data, List<GraphType> types)
+        private void Export(Stream stream, string title, List<PlotModel> centileModels, List<PlotModel> zScoreModels, List<BatchResultRow> data, List<GraphType> types)
         {
             var document = new PdfDocument();
 
@@ -80,7 +80,7 @@ namespace Alterix.UI.Reporting.Services
             var startX = 50;
 
             // One or more pages are built per graph type. Indexes into types, centileModels and
-            // zscoreModels must line up, which holds because the RawExport overloads build both
+            // zScoreModels must line up, which holds because the RawExport overloads build both
             // model lists from types in the same order.
             for (int i = 0; i < types.Count; i++)
             {
@@ -150,26 +150,21 @@ namespace Alterix.UI.Reporting.Services
                     gfx.DrawString(GetMeasureZScore(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 500 - shiftSex, tableRowsStartY + row * distance));
                     gfx.DrawString(GetMeasureCentile(types[i], data[j]), defaultFont, XBrushes.Black, new XPoint(startX + 600 - shiftSex, tableRowsStartY + row * distance));
 
-                    if (j < l)
-                    {
-                        // The rule is drawn relative to the header baseline, not the row baseline,
-                        // so each row's line sits just under the text of the row before it; a
-                        // page's first line underlines the header, or tops the rows on a further page.
-                        gfx.DrawLine(XPens.Black, startX, startY + row * distance + lineY, startX + 700 - shiftSex, startY + row * distance + lineY);
-                    }
+                    // The rule is drawn relative to the header baseline, not the row baseline,
+                    // so each row's line sits just under the text of the row before it; a
+                    // page's first line underlines the header, or tops the rows on a further page.
+                    gfx.DrawLine(XPens.Black, startX, startY + row * distance + lineY, startX + 700 - shiftSex, startY + row * distance + lineY);
                 }
 
-                var zScoreModel = zscoreModels[i];
-                var zScoreForm = GetChartForm(zScoreModel);
+                var zScoreForm = GetChartForm(zScoreModels[i]);
                 // Both charts start at x = 50 and x = 420 with a width of 370, so they touch edge
                 // to edge. Changing the export width in GetChartForm requires moving the centile
                 // chart as well.
-                gfx.DrawImage(zScoreForm, new XPoint(50, 300));
+                gfx.DrawImage(zScoreForm, new XPoint(startX, 300));
                 zScoreForm.Dispose();
-                gfx.DrawString("MANUAL_ENTRY_Z_SCORE".GetTranslation(), captionFont, XBrushes.Black, new XPoint(50, 290));
+                gfx.DrawString("MANUAL_ENTRY_Z_SCORE".GetTranslation(), captionFont, XBrushes.Black, new XPoint(startX, 290));
 
-                var centileModel = centileModels[i];
-                var centileForm = GetChartForm(centileModel);
+                var centileForm = GetChartForm(centileModels[i]);
                 gfx.DrawImage(centileForm, new XPoint(420, 300));
                 centileForm.Dispose();
                 gfx.DrawString("MANUAL_ENTRY_CENTILE".GetTranslation(), captionFont, XBrushes.Black, new XPoint(420, 290));
@@ -211,8 +206,8 @@ namespace Alterix.UI.Reporting.Services
             // from a stream positioned at its start.
             using (var pdfStream = new MemoryStream())
             {
-                var exp = new PdfExporter { Width = 370, Height = 300, Background = OxyColors.White };
-                exp.Export(chartModel, pdfStream);
+                var exporter = new PdfExporter { Width = 370, Height = 300, Background = OxyColors.White };
+                exporter.Export(chartModel, pdfStream);
 
                 using (var ms = new MemoryStream(pdfStream.ToArray()))
                 {
