@@ -16,26 +16,26 @@ namespace Alterix.UI.Windows.Converters
     {
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var rtn = values[1] as SelectableItem<ComparisonResultItem>;
+            var shownItem = values[1] as SelectableItem<ComparisonResultItem>;
 
             int idx;
             // Formatting then parsing accepts an index boxed as any type; a null or non-numeric
             // index skips the update.
-            if (int.TryParse(string.Format("{0}",values[0]), out idx) && rtn != null && values[2] is System.Collections.ObjectModel.ObservableCollection<SelectableItem<ComparisonResultItem>>)
+            if (int.TryParse(string.Format("{0}",values[0]), out idx) && shownItem != null && values[2] is System.Collections.ObjectModel.ObservableCollection<SelectableItem<ComparisonResultItem>>)
             {
                 var list = (System.Collections.ObjectModel.ObservableCollection<SelectableItem<ComparisonResultItem>>)values[2];
                 if (list.Any())
                 {
                     // Matches by Type, so the first entry of that type is updated; throws if none
                     // matches.
-                    var item = list.First(m => m.Value.Type == rtn.Value.Type);
+                    var item = list.First(m => m.Value.Type == shownItem.Value.Type);
                     // Assumes Values, Centiles and ZScores each hold an entry at idx.
                     item.Value.Value = item.Value.Values[idx];
                     item.Value.Centile = item.Value.Centiles[idx];
                     item.Value.ZScore = item.Value.ZScores[idx];
                 }
             }
-            return rtn;
+            return shownItem;
         }
 
         public object[] ConvertBack(Object value, Type[] targetTypes, Object parameter, System.Globalization.CultureInfo culture)
