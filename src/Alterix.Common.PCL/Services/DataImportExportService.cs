@@ -199,8 +199,8 @@ namespace Alterix.Common.PCL.Services
         /// <returns>Asynchronous operation</returns>
         public async Task ExportToFile(string path, string filename, IEnumerable<BatchResultRow> data, ApplicationType? type = null)
         {
-            IFolder folderPath = await FileSystem.Current.GetFolderFromPathAsync(path);
-            IFile file = await folderPath.CreateFileAsync(filename, CreationCollisionOption.ReplaceExisting);
+            IFolder folder = await FileSystem.Current.GetFolderFromPathAsync(path);
+            IFile file = await folder.CreateFileAsync(filename, CreationCollisionOption.ReplaceExisting);
             await file.WriteAllTextAsync(ExportToCsv(data, type));
         }
 
